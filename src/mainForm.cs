@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using BSE.Windows.Forms;
 using System.IO.Ports;
@@ -15,6 +18,68 @@ namespace DorleRel
 {
     public partial class mainForm : Form
     {
+        /// <summary>Page key, such as "GTRTO", to the AT text that page builds.</summary>
+        public Dictionary<string, string> CommandTextList = new Dictionary<string, string>();
+        public Queue<ATCommand> Queue_ATCs = new Queue<ATCommand>();
+        public ATCommand Executing_CMD;
+        /// <summary>0: single commands; 1: a read-all batch; 2: a write-all batch.</summary>
+        public int operate_all_configuration = 0;
+        public bool command_back = true;
+        public int Command_error_count = 0;
+        public string str_savelog = "";
+        public string log_save_path = "";
+
+        // The configuration pages, in the order that Read All and Write All take them. GTCFG is
+        // last, so that a new password applies only once the other pages are written.
+        private static readonly string[] configuration_keys = { "GTGAM", "GTCFG" };
+
+        private GTCFG cfg;
+        private GTGAM gam;
+        private GTRTO rto;
+        private Upgrade upg;
+        private UserControl page_shown;
+
+        public mainForm()
+        {
+            InitializeComponent();
+            // Set before the pages are made: their constructors write into CommandTextList and
+            // the send box.
+            Program.mainform = this;
+            cfg = new GTCFG();
+            gam = new GTGAM();
+            rto = new GTRTO();
+            upg = new Upgrade();
+            TSCB_PORT.Items.AddRange(SerialPort.GetPortNames());
+            usercontrol = rto;
+            TB_SEND_MAINFORM.Text = CommandTextList["GTRTO"];
+        }
+
+        /// <summary>The page shown in the main window.</summary>
+        public UserControl usercontrol
+        {
+            get { return page_shown; }
+            set
+            {
+                panel_page.Controls.Clear();
+                value.Dock = DockStyle.Fill;
+                panel_page.Controls.Add(value);
+                page_shown = value;
+            }
+        }
+
+        /// <summary>
+        /// Read and Write fit the page shown: both on a configuration page, Write alone on the
+        /// GTRTO command page, neither on the upgrade page. Nothing is offered while the port is
+        /// closed.
+        /// </summary>
+        public void IsReadWriteEnabled()
+        {
+            bool configuration_page = (usercontrol == cfg) || (usercontrol == gam);
+            TSB_READ.Enabled = sp.IsOpen && configuration_page;
+            TSB_WRITE.Enabled = sp.IsOpen && (configuration_page || usercontrol == rto);
+            TSB_READALL.Enabled = TSB_WRITEALL.Enabled = sp.IsOpen;
+        }
+
         #region new menu
         public delegate void ParseAction(string str);
 
@@ -381,6 +446,268 @@ namespace DorleRel
             // CommandTextList, or the dictionary lookup throws.
             TB_SEND_MAINFORM.Text = CommandTextList["GTGAM"];
         }
+
+        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            this.usercontrol = this.rto;
+            IsReadWriteEnabled();
+            TB_SEND_MAINFORM.Text = CommandTextList["GTRTO"];
+        }
+
+        private void linkLabel3_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            this.usercontrol = this.cfg;
+            IsReadWriteEnabled();
+            TB_SEND_MAINFORM.Text = CommandTextList["GTCFG"];
+        }
+
+        #region serial link
+        private void TSB_OPEN_Click(object sender, EventArgs e)
+        {
+            if (sp.IsOpen)
+            {
+                sp.Close();
+                Timeout_Timer.Stop();
+                Queue_ATCs.Clear();
+                Executing_CMD = null;
+                TSB_OPEN.Text = "Open";
+            }
+            else
+            {
+                sp.PortName = TSCB_PORT.Text;
+                sp.BaudRate = Program.baudrate;
+                try
+                {
+                    sp.Open();
+                }
+                catch (Exception ex)
+                {
+                    new GVMessageBox(ex.Message, Program.DEVICE_NAME + " MessageBox", false).ShowDialog();
+                    return;
+                }
+                RaiseDataReceivedOnMono();
+                TSB_OPEN.Text = "Close";
+
+                // The first phase: the device's versions and IMEI.
+                foreach (string ask in new string[] { "Ask software version", "Ask hardware version", "Ask protocol version", "Ask IMEI" })
+                {
+                    Queue_ATCs.Enqueue(new ATCommand(ask, "", CommandType.SimpleCommand, () => string.Format(ATCommand.ASK_VERSION, Program.password)));
+                }
+                QueueCommands();
+            }
+            IsReadWriteEnabled();
+        }
+
+        // Mono declares SerialPort.DataReceived but never raises it. There, while the port is
+        // open, a background loop raises it through SerialPort's own OnDataReceived whenever
+        // bytes wait, so that detaching and attaching sp_DataReceived works as on .NET.
+        private void RaiseDataReceivedOnMono()
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+            {
+                return;
+            }
+            MethodInfo raise = typeof(SerialPort).GetMethod("OnDataReceived", BindingFlags.Instance | BindingFlags.NonPublic,
+                null, new Type[] { typeof(SerialDataReceivedEventArgs) }, null);
+            new Thread(() =>
+            {
+                while (sp.IsOpen)
+                {
+                    try
+                    {
+                        if (sp.BytesToRead > 0)
+                        {
+                            raise.Invoke(sp, new object[] { null });
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // The port was closed while it was read.
+                    }
+                    Thread.Sleep(20);
+                }
+            }) { IsBackground = true }.Start();
+        }
+
+        private void TSB_READ_Click(object sender, EventArgs e)
+        {
+            string key = usercontrol.Name;
+            QueueCommands(new ATCommand("Read " + key, key, CommandType.ComplexCommand, () => rto.GetReadText(key)));
+        }
+
+        private void TSB_WRITE_Click(object sender, EventArgs e)
+        {
+            string key = usercontrol.Name;
+            string text = TB_SEND_MAINFORM.Text;
+            QueueCommands(new ATCommand("Write " + key, key, CommandType.ComplexCommand, () => text));
+        }
+
+        private void TSB_READALL_Click(object sender, EventArgs e)
+        {
+            operate_all_configuration = 1;
+            foreach (string key in configuration_keys)
+            {
+                Queue_ATCs.Enqueue(new ATCommand("Read " + key, key, CommandType.SimpleCommand, () => rto.GetReadText(key)));
+            }
+            QueueCommands(new ATCommand("Device sleep", "", CommandType.SimpleCommand, () => string.Format(ATCommand.SLEEP, Program.password)));
+        }
+
+        private void TSB_WRITEALL_Click(object sender, EventArgs e)
+        {
+            operate_all_configuration = 2;
+            foreach (string key in configuration_keys)
+            {
+                string text = CommandTextList[key];
+                Queue_ATCs.Enqueue(new ATCommand("Write " + key, key, CommandType.SimpleCommand, () => text));
+            }
+            QueueCommands(new ATCommand("Device sleep", "", CommandType.SimpleCommand, () => string.Format(ATCommand.SLEEP, Program.password)));
+        }
+
+        private void saveLogToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.Filter = "Log files (*.log)|*.log|All files (*.*)|*.*";
+            if (dialog.ShowDialog() == DialogResult.OK)
+            {
+                log_save_path = dialog.FileName;
+            }
+        }
+
+        private void QueueCommands(params ATCommand[] commands)
+        {
+            foreach (ATCommand command in commands)
+            {
+                Queue_ATCs.Enqueue(command);
+            }
+            if (Executing_CMD == null)
+            {
+                CommandSend(null);
+            }
+        }
+
+        // Sends what is due: when no command is executing, the next queued one; else the current
+        // step of the complex command executing, which CommandParse has just moved on.
+        private void CommandSend(Object obj)
+        {
+            if (this.InvokeRequired)
+            {
+                delegateCommandSend d = new delegateCommandSend(CommandSend);
+                this.Invoke(d, new object[] { obj });
+            }
+            else
+            {
+                if (Executing_CMD == null)
+                {
+                    if (Queue_ATCs.Count == 0)
+                    {
+                        return;
+                    }
+                    Executing_CMD = Queue_ATCs.Dequeue();
+                    Add_Itemlog(Executing_CMD.Text);
+                }
+                string str = Executing_CMD.GetATText();
+                Executing_CMD.str_receive = "";
+                str_savelog += DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " Send: " + str + "\r\n";
+                sp.Write(str);
+                Timeout_Timer.Start();
+            }
+        }
+
+        private void sp_DataReceived(object sender, SerialDataReceivedEventArgs e)
+        {
+            string str = sp.ReadExisting();
+            this.Invoke(new ParseAction(DataParse), new object[] { str });
+        }
+
+        // Adds what arrived to the reply of the command executing. Once the reply is whole (it
+        // ends in '$') it sets the command's state, and CommandParse acts on it.
+        private void DataParse(string str)
+        {
+            str_savelog += DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " Receive: " + str + "\r\n";
+            if (Executing_CMD == null)
+            {
+                return;
+            }
+            Executing_CMD.str_receive += str;
+            if (Executing_CMD.str_receive.TrimEnd().EndsWith("$"))
+            {
+                Executing_CMD.CurrentState = ATCommand.ReplyState(Executing_CMD.str_receive);
+                CommandParse(null);
+                CommandSend(null);
+            }
+        }
+
+        // A command with no reply in time fails.
+        private void Timeout_Timer_Tick(object sender, EventArgs e)
+        {
+            Timeout_Timer.Stop();
+            if (Executing_CMD != null)
+            {
+                Executing_CMD.CurrentState = CommandState.Error;
+                CommandParse(null);
+                CommandSend(null);
+            }
+        }
+
+        // The asks' reply: +RESP:GTVER,{software},{hardware},{protocol},{imei},FFFF$
+        private string GetSoftwareVersion(string str)
+        {
+            return GetVersionField(str, 1);
+        }
+
+        private string GetHardwareVersion(string str)
+        {
+            return GetVersionField(str, 2);
+        }
+
+        private string GetProtocolVersion(string str)
+        {
+            return GetVersionField(str, 3);
+        }
+
+        private string GetIMEI(string str)
+        {
+            return GetVersionField(str, 4);
+        }
+
+        private string GetVersionField(string str, int index)
+        {
+            string[] fields = str.Trim().Split(',');
+            return (fields[0] == "+RESP:GTVER" && fields.Length > index + 1) ? fields[index] : "N/A";
+        }
+
+        /// <summary>A read reply, +RESP:{key},{fields},FFFF$, into that page's AT text and the send box.</summary>
+        private void ParseCommandText(string str)
+        {
+            TB_SEND_MAINFORM.Text = ParseCommandTextAll(str);
+        }
+
+        /// <summary>A read reply into that page's AT text, AT+{key}={password},{fields},FFFF$, in CommandTextList.</summary>
+        private string ParseCommandTextAll(string str)
+        {
+            string reply = str.Trim();
+            int comma = reply.IndexOf(',');
+            string key = reply.Substring("+RESP:".Length, comma - "+RESP:".Length);
+            CommandTextList[key] = "AT+" + key + "=" + Program.password + reply.Substring(comma);
+            return CommandTextList[key];
+        }
+
+        private void Add_Itemlog(string str)
+        {
+            LB_LOG.Items.Add(DateTime.Now.ToString("HH:mm:ss") + "  " + str);
+            LB_LOG.TopIndex = LB_LOG.Items.Count - 1;
+        }
+
+        private void UpdateCommandStatus(string str)
+        {
+            TSSL_STATUS.Text = str;
+        }
+
+        private void UpdateDevInfo(string protocol, string software, string imei)
+        {
+            TSSL_DEVINFO.Text = string.Format("Protocol version: {0}   Software version: {1}   IMEI: {2}", protocol, software, imei);
+        }
+        #endregion
 
     }
 }

@@ -220,6 +220,16 @@ namespace DorleRel.OtherSettings
                      "", "", "");
         }
 
+        /// <summary>
+        /// The READ that Read on a configuration page sends: sub-command 2 with the "AT Command"
+        /// mask choice naming the command, e.g. "GAM" for the page key "GTGAM".
+        /// </summary>
+        public string GetReadText(string key)
+        {
+            return string.Format("AT+GTRTO={0},{1},{2},{3},{4},{5},{6},FFFF$",
+                    Program.password, 2.ToString("X2"), key.Substring(2), 0, "", "", "");
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
