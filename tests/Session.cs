@@ -69,6 +69,12 @@ namespace DorleRel.Tests
             ui.Invoke(a);
         }
 
+        /// <summary>Runs on the window thread without waiting, for what opens a dialog.</summary>
+        public static void Post(Action a)
+        {
+            ui.BeginInvoke(a);
+        }
+
         public static void Until(Func<bool> condition, int seconds = 15)
         {
             DateTime deadline = DateTime.Now.AddSeconds(seconds);
@@ -150,6 +156,7 @@ namespace DorleRel.Tests
             Do(() => Form.Close());
             socat.Kill();
             socat.WaitForExit();
+            File.Delete(Port);
         }
     }
 }
