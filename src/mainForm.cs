@@ -544,21 +544,25 @@ namespace DorleRel
 
         private void TSB_READALL_Click(object sender, EventArgs e)
         {
-            operate_all_configuration = 1;
-            foreach (string key in configuration_keys)
-            {
-                Queue_ATCs.Enqueue(new ATCommand("Read " + key, key, CommandType.SimpleCommand, () => rto.GetReadText(key)));
-            }
-            QueueCommands(new ATCommand("Device sleep", "", CommandType.SimpleCommand, () => string.Format(ATCommand.SLEEP, Program.password)));
+            QueueAll(1, "Read", key => () => rto.GetReadText(key));
         }
 
         private void TSB_WRITEALL_Click(object sender, EventArgs e)
         {
-            operate_all_configuration = 2;
-            foreach (string key in configuration_keys)
+            QueueAll(2, "Write", key =>
             {
                 string text = CommandTextList[key];
-                Queue_ATCs.Enqueue(new ATCommand("Write " + key, key, CommandType.SimpleCommand, () => text));
+                return () => text;
+            });
+        }
+
+        // A batch: verb + key for every configuration page, as simple commands, then "Device sleep".
+        private void QueueAll(int operate, string verb, Func<string, Func<string>> at_text)
+        {
+            operate_all_configuration = operate;
+            foreach (string key in configuration_keys)
+            {
+                Queue_ATCs.Enqueue(new ATCommand(verb + " " + key, key, CommandType.SimpleCommand, at_text(key)));
             }
             QueueCommands(new ATCommand("Device sleep", "", CommandType.SimpleCommand, () => string.Format(ATCommand.SLEEP, Program.password)));
         }
