@@ -344,6 +344,10 @@ namespace DorleRel
                             
                         // If the sleep command itself fails, the summary is still shown and the
                         // count is reset, so errors do not leak into the next packet.
+                        if (Executing_CMD.Text.Contains("Device sleep"))
+                        {
+                            operate_all_configuration = 0;
+                        }
                         if (Executing_CMD.Text.Contains("Device sleep") && command_back)     //如果是Device sleep时返回错误就清除Command_error_count
                         {
                             new GVMessageBox(Executing_CMD.BelongTo + ":" + Command_error_count + " comomands failed to execute", Program.DEVICE_NAME + " MessageBox", false).ShowDialog();
@@ -369,6 +373,7 @@ namespace DorleRel
 
                     Executing_CMD = null;
                     Queue_ATCs.Clear();
+                    operate_all_configuration = 0;
                 }
             }
         }

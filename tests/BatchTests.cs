@@ -66,6 +66,21 @@ namespace DorleRel.Tests
         }
 
         [Fact]
+        public void BatchWhoseSleepFailsStillEnds()
+        {
+            using (Session s = new Session(null))
+            {
+                Session.Do(() => s.Get<Timer>("Timeout_Timer").Interval = 300);
+                s.Open();
+                s.Click("TSB_READALL");
+                Assert.Equal(":0 comomands failed to execute", s.Box());
+                s.Link("linkLabel2");
+                s.Click("TSB_WRITE");
+                Assert.Equal("Failed to Write GTGAM", s.Box());
+            }
+        }
+
+        [Fact]
         public void TrafficReachesTheLogFile()
         {
             using (Session s = new Session())

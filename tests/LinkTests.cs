@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using DorleRel;
 using Xunit;
@@ -30,6 +31,7 @@ namespace DorleRel.Tests
             using (Session s = new Session())
             {
                 object rto = s.Get<object>("rto");
+                Assert.False(Session.Do(() => Session.Get<Panel>(rto, "panel6").Visible));
                 Session.Do(() =>
                 {
                     Session.Get<ComboBox>(rto, "CB_SUBCOMMAND_GTRTO").SelectedIndex = 2;
@@ -45,6 +47,13 @@ namespace DorleRel.Tests
                     Session.Get<TextBox>(rto, "TB_CONFSTR_GTRTO").Text = "hello";
                 });
                 Assert.Equal("AT+GTRTO=000000,15,hello,,,,,FFFF$", s.SendBox);
+
+                // READ's mask comes back after LGNMSG, and after two other sub-commands in a row.
+                foreach (int[] path in new[] { new[] { 2 }, new[] { 0, 1, 2 } })
+                {
+                    Session.Do(() => Array.ForEach(path, i => Session.Get<ComboBox>(rto, "CB_SUBCOMMAND_GTRTO").SelectedIndex = i));
+                    Assert.Equal("AT+GTRTO=000000,02,0000000000000009,0,,,,FFFF$", s.SendBox);
+                }
             }
         }
 

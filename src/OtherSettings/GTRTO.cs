@@ -62,8 +62,8 @@ namespace DorleRel.OtherSettings
                 GetCommandText();
 
             collapsableGroup1.Height = 200;
-            CB_SUBCOMMAND_GTRTO.SelectedIndex = 0;
             CB_MASKCHOICE_GTRTO.SelectedIndex = 0;
+            CB_SUBCOMMAND_GTRTO.SelectedIndex = 0;
 
         }
 
@@ -88,9 +88,14 @@ namespace DorleRel.OtherSettings
                     panel5.Visible = panel6.Visible = panel7.Visible = collapsableGroup2.Visible = true;
                     collapsableGroup3.Visible = false;
 
+                    // panel5 is enabled while READ is chosen (LGNMSG leaves it as it is), so it
+                    // tells whether READ's mask is to be saved or brought back.
                     if (CB_SUBCOMMAND_GTRTO.SelectedIndex == 2)
                     {
-                        str_mask = str_temp_mask;
+                        if (!panel5.Enabled)
+                        {
+                            str_mask = str_temp_mask;
+                        }
                         panel5.Enabled = true;
 
                         if (CB_MASKCHOICE_GTRTO.SelectedIndex == 0)
@@ -108,11 +113,14 @@ namespace DorleRel.OtherSettings
                     }
                     else
                     {
+                        if (panel5.Enabled)
+                        {
+                            str_temp_mask = str_mask;
+                        }
                         panel5.Enabled = false;
                         panel6.Visible = false;
                         panel7.Visible = false;
                         collapsableGroup1.Height = 200;
-                        str_temp_mask = str_mask;
                         str_mask = "";
                     }
                 }
