@@ -177,13 +177,12 @@ namespace DorleRel
                                 UpdateCommandStatus(Executing_CMD.Text + " Success");
                                 UpdateDevInfo(Program.protocol_version, Program.software_version, Program.imei);
 
-                                string str_cmd = Executing_CMD.Text;
                                 // In batch mode (operate_all_configuration not 0) the per-command
                                 // success box is suppressed, so a batch does not raise one dialog
                                 // per command.
                                 if (operate_all_configuration == 0 && command_back)
                                 {
-                                    new GVMessageBox("Succeed to " + str_cmd, Program.DEVICE_NAME + " MessageBox", true).ShowDialog();
+                                    new GVMessageBox("Succeed to " + Executing_CMD.Text, Program.DEVICE_NAME + " MessageBox", true).ShowDialog();
                                 }
                                 // Clearing Executing_CMD marks the link as free for the next
                                 // queued command.
