@@ -235,7 +235,7 @@ namespace DorleRel.OtherSettings
         public string GetReadText(string key)
         {
             return string.Format("AT+GTRTO={0},{1},{2},{3},{4},{5},{6},FFFF$",
-                    Program.password, 2.ToString("X2"), key.Substring(2), 0, "", "", "");
+                    Program.password, "02", key.Substring(2), 0, "", "", "");
         }
 
         protected override void Dispose(bool disposing)
