@@ -343,6 +343,7 @@ namespace DorleRel
                             
                         // If the sleep command itself fails, the summary is still shown and the
                         // count is reset, so errors do not leak into the next packet.
+                        // The batch that the sleep closes ends, as it does when the sleep succeeds.
                         if (Executing_CMD.Text.Contains("Device sleep"))
                         {
                             operate_all_configuration = 0;
